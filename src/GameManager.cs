@@ -53,6 +53,7 @@ numOfVacc ++;
 	
 	if(timer < 0){
 		timer = 0;
+		gameOverScript.Setup(totalVacc);
 	}
 
 

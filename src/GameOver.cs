@@ -17,11 +17,13 @@ public class GameOver : MonoBehaviour
     public void Restart()
     {
 		gameObject.SetActive(false);
+		Time.timeScale = 1f;
 		SceneManager.LoadScene("Game");
     }
 
     public void MainMenu()
     {
+		Time.timeScale = 1f;
 		SceneManager.LoadScene("Menu");
     }
 }

@@ -3,6 +3,7 @@ using System.IO;
 using System.Linq;
 using UnityEngine;
 using UnityEngine.SceneManagement;
+using UnityEngine.UI;
 using Xunit;
 
 // The engine's state is static: tests in one class run one at a time, each as a fresh process.
@@ -35,6 +36,11 @@ public class GameTests
         return Get<SpriteRenderer>(tag, index).sprite.name;
     }
 
+    static string Timer()
+    {
+        return GameObject.Find("Timer").GetComponent<TextMesh>().text;
+    }
+
     [Fact]
     public void MenuPlaysAndQuits()
     {
@@ -58,6 +64,19 @@ public class GameTests
         Assert.Equal(("vacc", 1), (Sprite("Person", 1), manager.totalInf));
         Type("300");
         Assert.Equal(("neu", 0), (Sprite("Person"), manager.numOfVacc));
+    }
+
+    [Fact]
+    public void RoundEndsAndRestarts()
+    {
+        Type("click PlayGame\n8 D\n1 A\n1200");
+        Assert.Equal(("1 Victims Saved", 0f), (GameObject.Find("GameOver").GetComponent<Text>().text, Time.timeScale));
+        Type("click Restart\n60");
+        Assert.Equal("19", Timer());
+        Type("1200\nclick MainMenu");
+        Assert.Equal("Menu", SceneManager.GetActiveScene().name);
+        Type("click PlayGame\n60");
+        Assert.Equal("19", Timer());
     }
 
     [Fact]
@@ -90,9 +109,9 @@ public class GameTests
     {
         Type("click PlayGame\n1");
         var manager = GameObject.Find("GameManager").GetComponent<GameManager>();
-        Assert.Equal("20", manager.timerText.text);
+        Assert.Equal("20", Timer());
         Type("60\n1 Escape");
-        Assert.Equal("19", manager.timerText.text);
+        Assert.Equal("19", Timer());
         Assert.NotNull(GameObject.Find("PauseMenu"));
         var timer = manager.timer;
         Type("60");
