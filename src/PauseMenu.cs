@@ -41,6 +41,7 @@ public class PauseMenu : MonoBehaviour
     {
         // Restore normal speed first, because timeScale persists across scene loads.
         Time.timeScale = 1f;
+        GameIsPaused = false;
         SceneManager.LoadScene("Menu");
     }
 

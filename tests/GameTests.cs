@@ -121,5 +121,8 @@ public class GameTests
         Assert.True(manager.timer < timer);
         Type("1 Escape\nclick LoadMenu");
         Assert.Equal(("Menu", 1f), (SceneManager.GetActiveScene().name, Time.timeScale));
+        Type("click PlayGame\n1 Escape");
+        Assert.Equal(0f, Time.timeScale);
+        Assert.NotNull(GameObject.Find("PauseMenu"));
     }
 }
