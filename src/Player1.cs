@@ -73,11 +73,14 @@ controlLoss = false;
 } 
 	 
 	 
-	// Follows people vaccinated right now, not totalVacc; values outside 1–3 leave the sprite as
-	// is.
+	// Follows people vaccinated right now, not totalVacc; 0 shows the default sprite, above 3
+	// leaves the sprite as is.
 	level = gm.numOfVacc; 
 	
 	switch(level){
+		case 0:
+		spriteRenderer.sprite = defaultSprite;
+		break;
 		case 1:
 		spriteRenderer.sprite = l1Sprite;
 		break;

@@ -75,10 +75,14 @@ controlLoss = false;
 } 
 	 
 	 
-	// Follows people infected right now, not totalInf; values outside 1–3 leave the sprite as is.
+	// Follows people infected right now, not totalInf; 0 shows the default sprite, above 3 leaves
+	// the sprite as is.
 	level = gm.numOfInf; 
  	
 	 switch(level){
+		case 0:
+		spriteRenderer.sprite = defaultSprite;
+		break;
 		case 1:
 		spriteRenderer.sprite = l1Sprite;
 		break;

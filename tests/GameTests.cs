@@ -63,7 +63,7 @@ public class GameTests
         Type("12");
         Assert.Equal(("vacc", 1), (Sprite("Person", 1), manager.totalInf));
         Type("300");
-        Assert.Equal(("neu", 0), (Sprite("Person"), manager.numOfVacc));
+        Assert.Equal(("neu", 0, "default"), (Sprite("Person"), manager.numOfVacc, Sprite("Player1")));
     }
 
     [Fact]
