@@ -1,6 +1,5 @@
 using System;
 using System.IO;
-using System.Linq;
 using UnityEngine;
 using UnityEngine.SceneManagement;
 using UnityEngine.UI;
@@ -44,8 +43,7 @@ public class GameTests
     [Fact]
     public void MenuPlaysAndQuits()
     {
-        Type("click PlayGame");
-        Assert.Equal("Game", SceneManager.GetActiveScene().name);
+        Assert.StartsWith("Can't read: click Resume\nCan't read: 2 Z\nGame |", Type("click Resume\n2 Z\nclick PlayGame"));
         Play.Begin();
         Assert.Equal("QUIT\nMenu\n", Type("click ExitGame\n1 D"));
     }
