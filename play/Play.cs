@@ -74,7 +74,11 @@ public class Play
         }
         foreach (var timer in Engine.Active<TextMesh>())
         {
-            line += " | timer " + timer.text + (GameObject.Find("PauseMenu") != null ? " | pause menu shown" : "");
+            line += " | timer " + timer.text;
+        }
+        if (GameObject.Find("PauseMenu") != null)
+        {
+            line += " | pause menu shown";
         }
         foreach (var points in Engine.Active<Text>())
         {
