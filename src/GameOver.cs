@@ -18,12 +18,14 @@ public class GameOver : MonoBehaviour
     {
 		gameObject.SetActive(false);
 		Time.timeScale = 1f;
+		PauseMenu.GameIsPaused = false;
 		SceneManager.LoadScene("Game");
     }
 
     public void MainMenu()
     {
 		Time.timeScale = 1f;
+		PauseMenu.GameIsPaused = false;
 		SceneManager.LoadScene("Menu");
     }
 }
